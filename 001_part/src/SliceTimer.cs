@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SliceTimer : MonoBehaviour
+{
+	/// <summary>
+	/// Both callbacks are empty, so this component does nothing at runtime.
+	/// </summary>
+	void Start () 
+	{	
+	}
+	void Update () 
+	{
+	}
+}
