@@ -378,7 +378,7 @@ public class Bomba : MonoBehaviour {
         
         heatingRatio += 0.5f;
 
-        hitCounter += (int)(heatingRatio * currentUpgradeState.MaxNumberOfTinyBombs);
+        hitCounter = (int)(heatingRatio * currentUpgradeState.MaxNumberOfTinyBombs);
 
         if (heatingRatio > 1.0f)
         {

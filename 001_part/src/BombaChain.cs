@@ -106,6 +106,7 @@ public class BombaChain : MonoBehaviour
         uiMan.PlayFromMain();
         StartCoroutine("MoveCamera");
         parallax.SetActive(true);
+        obsEmitter.SetActive(true);
         Background.SetActive(false);
 
     }

@@ -22,7 +22,7 @@ public class CageCollision : MonoBehaviour {
     {
         if (other.gameObject.tag == "Ocean")
         {
-            gameObject.GetComponent<Move>().enabled = true;
+            gameObject.GetComponent<MoveBigObs>().enabled = true;
             
         }
     }

@@ -15,13 +15,13 @@ public class Coin : MonoBehaviour {
     Bomba b;
 
     Rigidbody2D rigBody;
-    Move move;
+    MoveBigObs move;
     
     // Use this for initialization
     void Start () {
         soundMan = GameObject.FindGameObjectWithTag("SoundMan").GetComponent<Sounds>();
 
-        move = GetComponent<Move>();
+        move = GetComponent<MoveBigObs>();
         // Always overrides any inspector value with 50.
         Speed = 50;
 

@@ -19,6 +19,7 @@ public class Game : MonoBehaviour
     public static int AlCns;
     public static int bst;
     public static int METER;
+    public static int OBSTACLESSHOT;    // obstacles the tiny bombs destroyed this run
     int allCoins;
 
     public static GameObject bomba;
@@ -79,6 +80,7 @@ public class Game : MonoBehaviour
 
         COINS = 0;
         METER = 0;
+        OBSTACLESSHOT = 0;
 
 
         
@@ -108,6 +110,13 @@ public class Game : MonoBehaviour
 
     void Update()
     {
+        // Any death sets BombaDied; the first frame that sees it arms the handling below.
+        if (BombaDied && !BombaDiedFe3lan)
+        {
+            BombaDiedFe3lan = true;
+            SaveHighScore();
+        }
+
         // bombaDiedAction is cleared below, so this block runs once per death.
         if (BombaDiedFe3lan && bombaDiedAction)  // Check once; to avoid multiple activations of the action method
         {

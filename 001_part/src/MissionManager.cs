@@ -13,6 +13,8 @@ public class MissionManager : MonoBehaviour
     public int ActiveMissionsCount; // Count of Missions to be assigned
     public int Order; //  the order of right now
     public static MissionManager instance;
+    int[] loadedProgress; // each active mission's progress before this run
+    int startGems;
     void Awake()
     {
         instance = this;
@@ -33,22 +35,36 @@ public class MissionManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        startGems = Game.GEMS;
     }
     private void LoadMissions()
     {
-        using (StreamReader r = new StreamReader("Asset\\missions.json"))
+        using (StreamReader r = new StreamReader(Path.Combine("Asset", "missions.json")))
         {
             string json = r.ReadToEnd();
             JsonMission[] items = new JsonMission[9];
+            string[] lines = json.Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+            // One mission a line. The file seeds each mission PlayerPrefs holds no record of yet.
             for (int i = 0; i < items.Length; i++)
             {
+                items[i] = JsonUtility.FromJson<JsonMission>(lines[i]);
+                if (!PlayerPrefs.HasKey((i + 1) + "Order"))
+                {
+                    PlayerPrefs.SetInt((i + 1) + "Order", items[i].Order);
+                    PlayerPrefs.SetInt((i + 1) + "Type", items[i].Type);
+                    PlayerPrefs.SetInt((i + 1) + "Goal", items[i].Goal);
+                    PlayerPrefs.SetInt((i + 1) + "Current", items[i].Current);
+                    PlayerPrefs.SetString((i + 1) + "InOneRun", items[i].InOneRun != 0 ? "true" : "false");
+                    PlayerPrefs.SetString((i + 1) + "Done", items[i].Done != 0 ? "true" : "false");
+                    PlayerPrefs.SetString((i + 1) + "Active", items[i].Active != 0 ? "true" : "false");
+                }
             }
         }
         Order = PlayerPrefs.GetInt("Order");
         // Active missions from storage fill the first slots; if there are more than
         // ActiveMissionsCount the index goes out of range.
         ActiveMissions = new Mission[ActiveMissionsCount];
+        loadedProgress = new int[ActiveMissionsCount];
         int cnt = 0;
         for (int i = 0; i < MissionsCount; ++i)
         {
@@ -66,6 +82,7 @@ public class MissionManager : MonoBehaviour
         }
         for (int i = 0; i < ActiveMissionsCount; ++i)
         {
+            loadedProgress[i] = ActiveMissions[i].Current;
             switch ((ActiveMissions[i].Type))
             {
                 case MissionType.CollectCoins:
@@ -181,27 +198,33 @@ public class MissionManager : MonoBehaviour
     {
         for (int i = 0; i < ActiveMissionsCount; ++i)
         {
+            // The mission's own number, under which PlayerPrefs keeps it.
+            int n = System.Array.IndexOf(Missions, ActiveMissions[i]) + 1;
             switch ((ActiveMissions[i].Type))
             {
                 case MissionType.CollectCoins:
+                    ActiveMissions[i].Current = loadedProgress[i] + Game.COINS;
                     break;
                 case MissionType.Distance:
+                    ActiveMissions[i].Current = loadedProgress[i] + Game.METER;
                     break;
                 case MissionType.ShootObstacles:
+                    ActiveMissions[i].Current = loadedProgress[i] + Game.OBSTACLESSHOT;
                     break;
                 case MissionType.CollectGems:
+                    ActiveMissions[i].Current = loadedProgress[i] + Game.GEMS - startGems;
                     break;
                 default:
                     break;
             }
+            PlayerPrefs.SetInt(n + "Current", ActiveMissions[i].Current);
             // Exact equality: progress that passes the goal without equalling it is not marked
             // done.
             if (ActiveMissions[i].Current == ActiveMissions[i].Goal * (ActiveMissions[i].Order))
             {
                 ActiveMissions[i].Done = true;
-                // Key uses the active slot index, which is not always the mission's own index in
-                // Missions.
-                PlayerPrefs.SetString((i+1)+"Done", "true");
+                // Key uses the mission's own number, not the active slot's.
+                PlayerPrefs.SetString(n + "Done", "true");
             }
         }
     }

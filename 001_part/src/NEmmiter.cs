@@ -36,6 +36,7 @@ public class NEmmiter : MonoBehaviour
     void Start()
     {
         bombaState = Bomba.GetComponent<State>();
+        Reset();
     }
     /// <summary>
     /// Clears every spawned object and restarts timers; submarine levels go back to zero so the
@@ -192,9 +193,8 @@ public class NEmmiter : MonoBehaviour
             submarine = Instantiate(Submarines[i++], new Vector2(this.gameObject.transform.position.x, 0), Quaternion.identity);
             subsub = submarine.transform.GetChild(0).gameObject.GetComponent<Submarine>();
             Game.Obstacles.Add(submarine);
-            // i is already incremented, so case 0 never matches and each level raise applies to
-            // the type after the one spawned.
-            switch (i)
+            // i is already incremented, so the type just spawned is i - 1.
+            switch (i - 1)
             {
                 case 0:
                     Ewais.SubmarineLevel++;

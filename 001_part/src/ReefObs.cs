@@ -24,6 +24,7 @@ public class ReefObs : MonoBehaviour
         {
             Destroy(this.gameObject);
             Destroy(col.gameObject);
+            Game.OBSTACLESSHOT++;
 
         }
     }

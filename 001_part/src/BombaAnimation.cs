@@ -1,0 +1,8 @@
+
+/// <summary>
+/// An animation of the hero.
+/// </summary>
+public interface BombaAnimation
+{
+    void playAnimation();
+}

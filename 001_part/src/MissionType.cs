@@ -1,0 +1,8 @@
+
+public enum MissionType
+{
+    CollectCoins,
+    Distance,
+    ShootObstacles,
+    CollectGems
+}
