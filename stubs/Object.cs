@@ -54,7 +54,8 @@ namespace UnityEngine
         public GameObject(string name = "GameObject")
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            components.Add(transform);
             Engine.objects.Add(this);
         }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Float : MonoBehaviour
 {
     public bool DoFloat = false;
-    public float Strength = 12;
+    public float Strength = 20;
     Rigidbody2D rigidBody;
 
     void Start()
