@@ -2,6 +2,7 @@
 // inspector-style values, the prefabs the emitter spawns, and the scripted input of a run.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -203,7 +204,7 @@ public class MainScene
         string[] times = parts.Length == 2 ? parts[1].Split('-') : new string[0];
         if (Array.IndexOf(new[] { "tap", "hold", "shoot", "touchL", "touchR", "swipe" }, parts[0]) < 0 || times.Length < 1 || times.Length > 2)
             throw new FormatException("not an input: " + input);
-        int from = Frame(float.Parse(times[0])), to = times.Length == 2 ? Frame(float.Parse(times[1])) : from;
+        int from = Frame(float.Parse(times[0], CultureInfo.InvariantCulture)), to = times.Length == 2 ? Frame(float.Parse(times[1], CultureInfo.InvariantCulture)) : from;
         script.Add((parts[0], from, Math.Max(from, to)));
     }
 

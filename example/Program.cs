@@ -36,7 +36,7 @@ static class Program
         {
             bool option = args[i].StartsWith("--");
             if (option && i + 1 == args.Length) throw new FormatException("no value for " + args[i]);
-            if (args[i] == "--seconds") seconds = float.Parse(args[++i]);
+            if (args[i] == "--seconds") seconds = float.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture);
             else if (args[i] == "--seed") seed = int.Parse(args[++i]);
             else if (args[i] == "--prefs") prefs = Path.GetFullPath(args[++i]);
             else if (option) throw new FormatException("unknown option: " + args[i]);

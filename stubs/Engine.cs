@@ -35,9 +35,10 @@ namespace UnityEngine
             public bool atEnd;
         }
 
-        /// <summary>Empties the scene and sets time, input and screen back to their start.</summary>
+        /// <summary>Unloads the scene and sets time, input and screen back to their start.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear(); routines.Clear(); doomed.Clear(); contacts.Clear(); Errors.Clear();
             playing = false; frame = 0; now = 0; Time.timeScale = 1;
             Screen.width = 1920; Screen.height = 1080;
@@ -87,7 +88,7 @@ namespace UnityEngine
             now += Time.deltaTime;
         }
 
-        internal static IEnumerable<GameObject> LiveObjects() => objects.ToArray().Where(g => g.activeInHierarchy && !g.IsPrefab);
+        public static IEnumerable<GameObject> LiveObjects() => objects.ToArray().Where(g => g.activeInHierarchy && !g.IsPrefab);
 
         internal static IEnumerable<T> Live<T>() =>
             LiveObjects().SelectMany(g => g.components.OfType<T>().ToArray())
@@ -271,15 +272,16 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
-                foreach (Component c in go.components.ToArray()) Kill(c);
+                foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToArray())
+                    if (m.awoken) Send(m, "OnDestroy");
                 go.destroyed = true;
                 go.transform.parent?.children.Remove(go.transform);
                 objects.Remove(go);
                 return;
             }
-            if (obj is MonoBehaviour m && m.awoken) Send(m, "OnDestroy");
+            if (obj is MonoBehaviour b && b.awoken) Send(b, "OnDestroy");
             obj.destroyed = true;
-            if (obj is Component comp && !comp.gameObject.destroyed) comp.gameObject.components.Remove(comp);
+            if (obj is Component c) c.gameObject.components.Remove(c);
         }
 
         /// <summary>Copies the tree with every component and field, re-pointing references inside it.</summary>
