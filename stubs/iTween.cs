@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType { easeInOutSine }
 
-    float fromY, toY, startTime, duration;
+    float fromY, toY, delay, duration, elapsed;
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
@@ -16,14 +16,16 @@ public class iTween : MonoBehaviour
         if (!tween) tween = target.AddComponent<iTween>();
         tween.fromY = target.transform.position.y;
         tween.toY = Convert.ToSingle(args["y"]);
-        tween.startTime = Time.time + Convert.ToSingle(args["delay"]);
+        tween.delay = Convert.ToSingle(args["delay"]);
         tween.duration = Convert.ToSingle(args["time"]);
+        tween.elapsed = 0;
     }
 
     void Update()
     {
-        if (Time.time < startTime) return;
-        float t = Math.Min(1, (Time.time - startTime) / duration);
+        elapsed += Time.deltaTime;
+        if (elapsed < delay) return;
+        float t = Math.Min(1, (elapsed - delay) / duration);
         Vector3 p = transform.position;
         p.y = fromY + (toY - fromY) * (1 - (float)Math.Cos(Math.PI * t)) / 2;
         transform.position = p;
