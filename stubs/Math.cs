@@ -27,15 +27,12 @@ namespace UnityEngine
             Vector2 d = target - current;
             return d.magnitude <= maxDistanceDelta ? target : current + d.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 left => new Vector3(-1, 0, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -50,8 +47,6 @@ namespace UnityEngine
             float m = d.magnitude;
             return m <= maxDistanceDelta ? target : current + d / m * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
@@ -76,7 +71,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int i) => Math.Abs(i);
 
         public static float SmoothStep(float from, float to, float t)

@@ -78,9 +78,10 @@ public class RoundTests : SceneTest
     }
 
     [Fact]
-    public void FirstRunDoesNotHangAndEachActiveMissionHasAGoal()
+    public async Task FirstRunDoesNotHangAndEachActiveMissionHasAGoal()
     {
-        Assert.True(Task.Run(Engine.Play).Wait(5000));
+        Task play = Task.Run(Engine.Play);
+        Assert.Same(play, await Task.WhenAny(play, Task.Delay(5000)));
         Assert.All(s.Missions.ActiveMissions, m => Assert.True(m.Goal * m.Order > 0));
     }
 
