@@ -185,10 +185,11 @@ namespace UnityEngine
         static void Contacts()
         {
             Collider2D[] all = Live<Collider2D>().ToArray();
+            bool[] body = all.Select(c => (bool)c.GetComponent<Rigidbody2D>()).ToArray();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
-                    if (all[i].gameObject != all[j].gameObject && (all[i].GetComponent<Rigidbody2D>() || all[j].GetComponent<Rigidbody2D>()) && Overlap(all[i], all[j]))
+                    if (all[i].gameObject != all[j].gameObject && (body[i] || body[j]) && Overlap(all[i], all[j]))
                         touching.Add((all[i], all[j]));
             foreach (var pair in touching) Notify(pair.Item1, pair.Item2, contacts.Contains(pair) ? "Stay" : "Enter");
             foreach (var pair in contacts) if (!touching.Contains(pair)) Notify(pair.Item1, pair.Item2, "Exit");
