@@ -45,7 +45,16 @@ static class Program
         // The missions file ships beside the program.
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
         if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
-        PlayerPrefs.FilePath = prefs;
+        if (prefs != null && (Directory.Exists(prefs) || !Directory.Exists(Path.GetDirectoryName(prefs))))
+            throw new FormatException("--prefs must name a file in a folder that exists: " + prefs);
+        try
+        {
+            PlayerPrefs.FilePath = prefs;
+        }
+        catch (Exception e)
+        {
+            throw new FormatException("not a PlayerPrefs file: " + prefs + " (" + e.Message + ")");
+        }
         MainScene scene = MainScene.Build();
         foreach (string input in inputs) scene.Schedule(input);
         return scene;
@@ -55,9 +64,10 @@ static class Program
 
     static void Report(MainScene s, float seconds)
     {
-        bool released = false, dead = false, powered = false, wrecked = false;
+        bool released = false, dead = false, powered = false, wrecked = false, left = false;
         int coins = 0, second = 0;
         GameObject submarine = null;
+        bool[] done = Array.ConvertAll(AchivementsManager.achievements, a => a.Done);
         while (Time.time < seconds - 0.001f)
         {
             s.Step();
@@ -70,19 +80,27 @@ static class Program
             if (s.Emmiter.submarine && s.Emmiter.submarine != submarine)
             {
                 submarine = s.Emmiter.submarine;
-                wrecked = false;
+                wrecked = left = false;
                 Say("submarine in: " + submarine.transform.GetChild(0).gameObject.name);
             }
-            if (submarine && !wrecked && submarine.transform.GetChild(0).GetComponent<Submarine>().finishedAmmo)
+            // The submarine's last child is its explosion, shown from the wreck until it leaves.
+            Transform sub = submarine && !left ? submarine.transform.GetChild(0) : null;
+            if (sub && !wrecked && sub.GetChild(sub.childCount - 1).gameObject.activeSelf)
             {
                 wrecked = true;
                 Say("submarine wrecked");
             }
-            if (s.AchievementUI.Name.text != "")
+            if (sub && sub.GetComponent<Submarine>().finishedAmmo)
             {
-                Say("achievement unlocked: " + s.AchievementUI.Name.text + " (prize " + s.AchievementUI.Prize.text + " gems)");
-                s.AchievementUI.Name.text = "";
+                left = true;
+                Say("submarine leaves");
             }
+            for (int i = 0; i < done.Length; i++)
+                if (AchivementsManager.achievements[i].Done && !done[i])
+                {
+                    done[i] = true;
+                    Say("achievement unlocked: " + AchivementsManager.achievements[i].Name + " (prize " + AchivementsManager.achievements[i].Prize + " gems)");
+                }
             if (Game.BombaDiedFe3lan && !dead) Say("the hero died at " + Game.METER + " m");
             dead = Game.BombaDiedFe3lan;
             if (Time.time >= second + 1 - 0.001f)

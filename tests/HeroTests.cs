@@ -62,6 +62,8 @@ public class HeroTests : SceneTest
         s.Run(0.1f);
         Assert.True(Game.BombaDiedFe3lan);
         Assert.Equal(1, Achievement(2).Progress);
+        s.Run(5);
+        Assert.Equal((0, 0f), (s.Bomba.HitCounter, Bomba.heatingRatio));
     }
 
     [Fact]
@@ -111,6 +113,7 @@ public class HeroTests : SceneTest
         s.Run(0.1f);
         Assert.True(s.Bomba.isProtected);
         GameObject shield = s.Hero.transform.GetChild(1).gameObject;
+        Assert.Equal(s.Hero.transform.position, shield.transform.position);
         Assert.Equal(10, SheildObject.ShieldMeter);
         Game.METER = 30;
         GameObject wing = Spawn(s.Emmiter.GameObjects1[0], -5);

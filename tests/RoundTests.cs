@@ -70,6 +70,10 @@ public class RoundTests : SceneTest
         Assert.Equal(("Brave Heart", "20"), (s.AchievementUI.Name.text, s.AchievementUI.Prize.text));
         Assert.Equal(35, PlayerPrefs.GetInt("Gems"));
         Assert.Contains("ACHIEVEMENT_ID_BRAVE_HEART at 100 %", Social.reports);
+        Engine.Reset();
+        s = MainScene.Build();
+        Release();
+        Assert.Equal(35, PlayerPrefs.GetInt("Gems"));
         AchivementsManager.instance.IncrementProgress(1, 14);
         Assert.Equal(35, Game.GEMS);
         AchivementsManager.instance.IncrementProgress(3, 2);

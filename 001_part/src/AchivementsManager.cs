@@ -189,7 +189,7 @@ public class AchivementsManager : MonoBehaviour
 
     /// <summary>
     /// Adds progress and, on the first crossing of Goal, shows the UI, pays Prize gems, saves the
-    /// gems and reports at 100%. Calls after Done are ignored.
+    /// gems with the progress and reports at 100%. Calls after Done are ignored.
     /// </summary>
     public void IncrementProgress(int progress, int achievementNo)
     {
@@ -204,6 +204,7 @@ public class AchivementsManager : MonoBehaviour
                 UI.NewAchievement(achievements[achievementNo].Name, achievements[achievementNo].Prize.ToString(),achievementNo);
                 Game.GEMS += achievements[achievementNo].Prize;
                 Game.SaveGems();
+                SaveProgress();
                 Social.ReportProgress(achievements[achievementNo].ID, 100.0f, (bool success) => {  });
 
             }

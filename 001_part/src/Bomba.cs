@@ -351,14 +351,14 @@ public class Bomba : MonoBehaviour {
 
 
     /// <summary>
-    /// Removes a single hit after CoolDown seconds. The zero check happens before the wait.
+    /// Removes a single hit after CoolDown seconds, if one is still there after the wait.
     /// </summary>
     IEnumerator decreaseHeat()
     {
        
+        yield return new WaitForSeconds(currentUpgradeState.CoolDown);
         if (hitCounter > 0)
         {
-            yield return new WaitForSeconds(currentUpgradeState.CoolDown);
             hitCounter--;
             heatingRatio = (float)hitCounter / (float)currentUpgradeState.MaxNumberOfTinyBombs;
         }
@@ -406,7 +406,7 @@ public class Bomba : MonoBehaviour {
         {
 
             yield return new WaitForSeconds(currentUpgradeState.CoolDown);    // in Upgrades there is a Cooldown field (for each upgrade)
-            hitCounter--;
+            if (hitCounter > 0) hitCounter--;
             heatingRatio = (float)hitCounter / (float)currentUpgradeState.MaxNumberOfTinyBombs;
 
         }

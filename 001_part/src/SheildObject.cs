@@ -15,6 +15,7 @@ public class SheildObject : PowerUpObject
     protected override void Taken()
     {
         ShieldMeter = Game.METER;
+        GetComponent<MovePowerUps>().enabled = false;  // Destroy goes only at the frame's end
         Destroy(GetComponent<MovePowerUps>());
         Destroy(GetComponent<Rigidbody2D>());
         transform.parent = Game.bombaTransform;
