@@ -129,11 +129,12 @@ public class MainScene
         s.Emitter.SetActive(false);
         Add<BombaChain>(Make("Swipe", -5, 12, "Untagged", anchor), c => { c.obsEmitter = s.Emitter; c.Background = s.Background; c.parallax = s.Parallax; });
 
-        // The water: a trigger up to the surface (and a solid face the cage rests on), the
-        // surface line, and the bottom.
-        GameObject ocean = Solid(Make("Ocean", 0, -15, "Ocean"), 400, 50, true, -1);
-        Add<BoxCollider2D>(ocean, c => c.size = new Vector2(400, 50));
-        Add<WaterSurface>(Solid(Make("Surface", 0, 10), 400, 0.2f, true, -1));
+        // The water: a trigger up to the top at 8.5, where the floating hero meets the surface set
+        // at 8 (and a solid face the cage rests on, kept apart from the hero as layers would), the
+        // surface line below the floating hero, and the bottom.
+        GameObject ocean = Solid(Make("Ocean", 0, -16.5f, "Ocean"), 400, 50, true, -1);
+        Physics2D.IgnoreCollision(s.Hero.GetComponent<Collider2D>(), Add<BoxCollider2D>(ocean, c => c.size = new Vector2(400, 50)));
+        Add<WaterSurface>(Solid(Make("Surface", 0, 7.5f), 400, 0.2f, true, -1));
         Solid(Make("Bottom", 0, -10.5f, "BombaLimit"), 400, 1, false, -1);
 
         // The emitter's prefabs.

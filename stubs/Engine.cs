@@ -1,7 +1,8 @@
 // Stand-in for the engine's player loop, driven by the start and the tests: the scene's objects,
 // lifecycle messages called by name, a frame of one fixed step (FixedUpdate, physics, contacts,
 // Update, coroutines, LateUpdate, end-of-frame coroutines, pending Destroys), plain 2D physics
-// with box overlaps and no collision response, and Instantiate's deep copy.
+// with turned box overlaps, where a body that moves into a solid without a body stops at its
+// face, and Instantiate's deep copy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,6 +20,9 @@ namespace UnityEngine
         static List<Routine> routines = new List<Routine>();
         static List<(Object obj, double at)> doomed = new List<(Object, double)>();
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        internal static HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
+        /// <summary>Boxes this close count as touching, so a body resting on a face stays in contact.</summary>
+        const float Skin = 1e-4f;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -39,7 +43,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); routines.Clear(); doomed.Clear(); contacts.Clear(); Errors.Clear();
+            objects.Clear(); routines.Clear(); doomed.Clear(); contacts.Clear(); ignored.Clear(); Errors.Clear();
             playing = false; frame = 0; now = 0; Time.timeScale = 1;
             Screen.width = 1920; Screen.height = 1080;
             Input.Clear();
@@ -162,12 +166,17 @@ namespace UnityEngine
         {
             float dt = Time.deltaTime;
             var held = Live<HingeJoint2D>().Select(j => j.connectedBody).ToList();
+            Collider2D[] solids = Live<Collider2D>().Where(c => !c.isTrigger && !c.GetComponent<Rigidbody2D>()).ToArray();
             foreach (Rigidbody2D b in Live<Rigidbody2D>())
             {
                 if (!held.Contains(b)) b.velocity += (gravity * b.gravityScale + b.force / b.mass) * dt;
                 b.force = Vector2.zero;
                 b.velocity *= 1 / (1 + b.drag * dt);
+                Vector2 from = b.transform.position;
                 b.transform.position += (Vector3)(b.velocity * dt);
+                foreach (Collider2D c in b.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToArray())
+                    foreach (Collider2D solid in solids)
+                        if (!Ignored(c, solid)) Stop(b, c, solid, from);
             }
             foreach (Rigidbody b in Live<Rigidbody>())
             {
@@ -176,11 +185,47 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Puts a body that came into the solid through a face (it was outside on that axis before
+        /// the step) back against that face, with no speed into it. Boxes are taken unturned here.
+        /// </summary>
+        static void Stop(Rigidbody2D b, Collider2D c, Collider2D solid, Vector2 from)
+        {
+            Vector2 at = solid.transform.position, d = (Vector2)b.transform.position - at, was = from - at, e = c.Extents + solid.Extents;
+            bool outX = Math.Abs(was.x) >= e.x - Skin, outY = Math.Abs(was.y) >= e.y - Skin;
+            if (Math.Abs(d.x) >= e.x || Math.Abs(d.y) >= e.y || !(outX || outY)) return;
+            if (outY && (!outX || e.y - Math.Abs(d.y) < e.x - Math.Abs(d.x)))
+            {
+                b.transform.position += new Vector3(0, at.y + Math.Sign(was.y) * e.y - b.transform.position.y);
+                if (b.velocity.y * was.y < 0) b.velocity.y = 0;
+            }
+            else
+            {
+                b.transform.position += new Vector3(at.x + Math.Sign(was.x) * e.x - b.transform.position.x, 0);
+                if (b.velocity.x * was.x < 0) b.velocity.x = 0;
+            }
+        }
+
+        static bool Ignored(Collider2D a, Collider2D b) => a.gameObject == b.gameObject || ignored.Contains((a, b)) || ignored.Contains((b, a));
+
+        /// <summary>Separating axes: the boxes overlap on each of their own axes, turned by z.</summary>
         static bool Overlap(Collider2D a, Collider2D b)
         {
-            Vector2 d = a.transform.position - b.transform.position, e = a.Extents + b.Extents;
-            return Math.Abs(d.x) < e.x && Math.Abs(d.y) < e.y;
+            Vector2 d = a.transform.position - b.transform.position;
+            Vector2[] axes = { Axis(a, 0), Axis(a, 90), Axis(b, 0), Axis(b, 90) };
+            foreach (Vector2 n in axes)
+                if (Math.Abs(Dot(d, n)) >= Reach(a.Extents, axes[0], axes[1], n) + Reach(b.Extents, axes[2], axes[3], n) + Skin) return false;
+            return true;
         }
+
+        static Vector2 Axis(Collider2D c, float turn)
+        {
+            double r = (c.transform.rotation.eulerAngles.z + turn) * Math.PI / 180;
+            return new Vector2((float)Math.Cos(r), (float)Math.Sin(r));
+        }
+
+        static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
+        static float Reach(Vector2 e, Vector2 u, Vector2 v, Vector2 n) => e.x * Math.Abs(Dot(u, n)) + e.y * Math.Abs(Dot(v, n));
 
         static void Contacts()
         {
@@ -189,7 +234,7 @@ namespace UnityEngine
             var touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
-                    if (all[i].gameObject != all[j].gameObject && (body[i] || body[j]) && Overlap(all[i], all[j]))
+                    if (!Ignored(all[i], all[j]) && (body[i] || body[j]) && Overlap(all[i], all[j]))
                         touching.Add((all[i], all[j]));
             foreach (var pair in touching) Notify(pair.Item1, pair.Item2, contacts.Contains(pair) ? "Stay" : "Enter");
             foreach (var pair in contacts) if (!touching.Contains(pair)) Notify(pair.Item1, pair.Item2, "Exit");

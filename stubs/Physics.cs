@@ -1,5 +1,6 @@
 // Stand-in for the engine's 2D and 3D physics components: bodies keep velocity, forces and drag
-// for Engine's step; colliders are boxes (a circle by its radius) with no collision response.
+// for Engine's step; colliders are boxes (a circle by its radius), turned with their object; a body
+// stops at the face of a solid that has no body, unless IgnoreCollision keeps the pair apart.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -65,5 +66,6 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) => Engine.Raycast(origin, direction * distance);
+        public static void IgnoreCollision(Collider2D a, Collider2D b) => Engine.ignored.Add((a, b));
     }
 }

@@ -168,26 +168,39 @@ public class HeroTests : SceneTest
     }
 
     [Fact]
-    public void HeroFloatsUpInTheOceanFallsAboveItAndReadsItsDepthBand()
+    public void HeroLiesOnTheBottomFloatsUpToTheSurfaceSetFallsAboveItAndReadsItsDepthBand()
     {
         Release();
+        s.Bomba.TempProtected = true;
         float y = body.position.y;
         s.Run(1);
         Assert.True(body.position.y > y && s.Bomba.bubble.activeSelf);
-        for (int k = 0; k < 100 && body.position.y < 10; k++) s.Run(0.1f);
+        At("hold", 8);
+        s.Run(8);
+        Assert.Equal(-9.5f, body.position.y, 3);
+        Assert.True(s.Bomba.Dust.isPlaying && !s.Bomba.bubble.activeSelf);
+        s.Run(15);
+        Assert.False(s.Bomba.Dust.isPlaying);
         Assert.True(WaterSurface.ABOVE_WATER);
+        At("hold", 0.5f);
+        s.Run(0.5f);
+        Assert.False(WaterSurface.ABOVE_WATER);
+        body.velocity = Vector2.zero;
         s.Hero.transform.position = new Vector3(-5, 14);
         s.Run(0.5f);
         Assert.False(s.Hero.GetComponent<Float>().DoFloat || s.Bomba.bubble.activeSelf);
         Assert.True(body.velocity.y < 0);
-        s.Hero.transform.position = new Vector3(-5, -10.5f);
-        s.Run(0.04f);
-        Assert.True(s.Bomba.Dust.isPlaying);
         State state = s.Hero.GetComponent<State>();
         foreach (var (height, band) in new[] { (4.1f, BombaState.OnTheSurface), (4, BombaState.OnTheMiddle), (-3.2f, BombaState.OnTheMiddle), (-3.3f, BombaState.OnTheBottom) })
         {
             s.Hero.transform.position = new Vector3(-5, height);
             Assert.Equal(band, state.bombaState);
         }
+        s.Hero.transform.position = new Vector3(-5, 4);
+        s.Run(5);
+        s.Bomba.TempProtected = false;
+        Spawn(s.Emmiter.GameObjects[1], 0, 8);
+        s.Run(1);
+        Assert.True(Game.BombaDied);
     }
 }

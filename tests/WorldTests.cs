@@ -175,15 +175,21 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void GenoConeSweepsAndFiresAimedBulletsWhenItTouchesTheHero()
+    public void GenoConeSweepsAndFiresAimedBulletsOnlyWhileItPointsAtTheHero()
     {
-        GameObject sub = Submarine(2);
-        s.Hero.transform.position = new Vector3(-5, 0.9f);
-        s.Run(0.6f);
-        GameObject cone = sub.transform.GetChild(0).gameObject;
-        Assert.True(cone.activeSelf);
-        Assert.NotEqual(0, cone.transform.rotation.eulerAngles.z);
-        Vector2 aim = Game.Obstacles.First(o => o.name == "Bullet(Clone)").GetComponent<Rigidbody2D>().velocity;
+        GameObject sub = Submarine(2), cone = sub.transform.GetChild(0).gameObject;
+        sub.GetComponent<Seeker>().speed = 0;
+        s.Hero.transform.position = new Vector3(-5, 1.5f);
+        int fired = 0;
+        for (int frame = 0; frame < 600; frame++)
+        {
+            s.Run(0.02f);
+            int bullets = Game.Obstacles.Count(o => o.name == "Bullet(Clone)");
+            if (bullets > fired) Assert.InRange(cone.transform.rotation.eulerAngles.z, -12, -1);
+            fired = bullets;
+        }
+        Assert.InRange(fired, 5, 9);
+        Vector2 aim = Game.Obstacles.Last().GetComponent<Rigidbody2D>().velocity;
         Assert.True(aim.x < 0 && aim.y > 0);
     }
 
