@@ -189,7 +189,7 @@ public class WorldTests : SceneTest
             fired = bullets;
         }
         Assert.InRange(fired, 5, 9);
-        Vector2 aim = Game.Obstacles.Last().GetComponent<Rigidbody2D>().velocity;
+        Vector2 aim = Game.Obstacles.Last(o => o.name == "Bullet(Clone)").GetComponent<Rigidbody2D>().velocity;
         Assert.True(aim.x < 0 && aim.y > 0);
     }
 
