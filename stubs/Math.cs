@@ -72,6 +72,7 @@ namespace UnityEngine
     {
         public static float Sin(float f) => (float)Math.Sin(f);
         public static int Abs(int i) => Math.Abs(i);
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
 
         public static float SmoothStep(float from, float to, float t)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the engine's object model (UnityEngine.Object, GameObject, Component, Behaviour,
 // MonoBehaviour, Transform): only the members the game's scripts, the start and the tests call.
-// A destroyed object compares equal to null; Instantiate and Destroy hand on to Engine.
+// A destroyed object, and a component on no object, compare equal to null; Instantiate and
+// Destroy hand on to Engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -95,7 +96,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject;
-        internal override bool Gone => destroyed || (!(gameObject is null) && gameObject.destroyed);
+        internal override bool Gone => destroyed || gameObject is null || gameObject.destroyed;
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();

@@ -87,6 +87,17 @@ public class RoundTests : SceneTest
         Task play = Task.Run(Engine.Play);
         Assert.Same(play, await Task.WhenAny(play, Task.Delay(5000)));
         Assert.All(s.Missions.ActiveMissions, m => Assert.True(m.Goal * m.Order > 0));
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        for (int i = 1; i <= 9; i++)
+        {
+            PlayerPrefs.SetInt(i + "Order", 0);
+            PlayerPrefs.SetInt(i + "Goal", 10);
+        }
+        s = MainScene.Build();
+        play = Task.Run(Engine.Play);
+        Assert.Same(play, await Task.WhenAny(play, Task.Delay(5000)));
+        Assert.All(s.Missions.ActiveMissions, m => Assert.True(m.Active && m.Goal * m.Order > 0));
     }
 
     [Fact]
@@ -116,14 +127,20 @@ public class RoundTests : SceneTest
     {
         Engine.Play();
         Vector2 start = body.position;
-        s.Run(0.5f);
+        s.Run(0.46f);
         Assert.NotEqual(start, body.position);
+        Input.touches = new[] { new Touch { position = new Vector2(1000, 1000), phase = TouchPhase.Began } };
+        Engine.Frame();
+        Input.touches = new[] { new Touch { position = new Vector2(1000, 50), phase = TouchPhase.Moved } };
+        Engine.Frame();
+        Assert.Equal(-5, body.velocity.y);
         Input.touches = new[] { new Touch { position = new Vector2(1000, 810), phase = TouchPhase.Began } };
         Engine.Frame();
         Input.touches = new[] { new Touch { position = new Vector2(1300, 810), phase = TouchPhase.Moved } };
         Engine.Frame();
         Assert.True(body.velocity.x > 5);
         Assert.False(s.Bomba.enabled);
+        Object.Instantiate(s.Link, s.Link.transform.position + new Vector3(0.5f, 0), Quaternion.identity).transform.GetChild(0).GetComponent<HingeJoint2D>().connectedBody = null;
         Game.METER = 7;
         At("swipe");
         s.Run(0.04f);

@@ -116,6 +116,8 @@ public class WorldTests : SceneTest
         Still();
         s.Bomba.TempProtected = true;
         s.Bomba.IsUnlimeted = true;
+        UIManager.meterCounter = false;
+        Game.METER = 0;
         return Spawn(s.Emmiter.Submarines[type], 15).transform.GetChild(0).gameObject;
     }
 
@@ -138,9 +140,10 @@ public class WorldTests : SceneTest
         s.Run(1.5f);
         Assert.True(sub.GetComponent<Submarine>() && !sub.GetComponent<Submarine>().finishedAmmo);
         Assert.True(sub.transform.GetChild(sub.transform.childCount - 1).gameObject.activeSelf);
-        Assert.Equal(type == 0, Achievement(5).Progress > 0);
+        Assert.Equal(type == 0 ? 1 : 0, Achievement(5).Progress);
         s.Run(5);
         Assert.True(sub.GetComponent<Submarine>().finishedAmmo);
+        Assert.Equal(0.2f, sub.GetComponent<Rigidbody2D>().velocity.x, 4);
         Assert.Null(sub.GetComponent<Seeker>());
         s.Run(2);
         Assert.False(sub);
@@ -158,6 +161,9 @@ public class WorldTests : SceneTest
         Assert.Equal(2, sub.transform.position.y, 2);
         GameObject bullet = Game.Obstacles.Single(o => o.name == "Bullet(Clone)");
         Assert.True(bullet.GetComponent<Rigidbody2D>().velocity.x < 0);
+        Game.METER = 210;
+        s.Run(0.2f);
+        Assert.Equal((2.99f, 0.95f), (sub.GetComponent<Ewais>().ReloadTime, sub.GetComponent<Ewais>().RateOfFire));
         s.Bomba.TempProtected = false;
         Spawn(s.Emmiter.Submarines[0], -5);
         s.Run(0.1f);
@@ -191,6 +197,9 @@ public class WorldTests : SceneTest
         Assert.InRange(fired, 5, 9);
         Vector2 aim = Game.Obstacles.Last(o => o.name == "Bullet(Clone)").GetComponent<Rigidbody2D>().velocity;
         Assert.True(aim.x < 0 && aim.y > 0);
+        Game.METER = 200;
+        s.Run(0.2f);
+        Assert.Equal(20 * System.Math.Sin(2.1f * (Time.time - Time.deltaTime)), cone.transform.rotation.eulerAngles.z, 2);
     }
 
     [Fact]
@@ -262,6 +271,8 @@ public class SmallSceneTests : SceneTest
         }
         Assert.Equal(2, times.Zip(times.Skip(1), (a, b) => b - a).Count(gap => gap > 5));
         Assert.Equal(3, Time.time - times.Last(), 1);
+        Engine.Run(20);
+        Assert.Equal(times.Count, Engine.LiveObjects().Count(g => g.name == "Slice(Clone)"));
     }
 
     [Fact]

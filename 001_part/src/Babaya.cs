@@ -31,18 +31,21 @@ public class Babaya : MonoBehaviour
     int target = 1;
     public static int SubmarineLevel = 0;
     private float startMeter;
+    private float toughMeter;
+    bool wrecked;
 
     /// <summary>
     /// Once 200 meters have passed since spawn, fire timings shrink slowly but stay near the 0.7
-    /// floor.
+    /// floor, once on each multiple of 10 meters.
     /// </summary>
     private void GetTough()
     {
         if (Game.METER - startMeter >= 200)
         {
             print("st");
-            if ((Game.METER - startMeter) % 10 == 0)
+            if ((Game.METER - startMeter) % 10 == 0 && Game.METER != toughMeter)
             {
+                toughMeter = Game.METER;
                 if (ReloadTime > 0.7)
                     ReloadTime -= 0.01f;
                 if (RateOfFire > 0.7)
@@ -123,7 +126,9 @@ public class Babaya : MonoBehaviour
         }
         if (h <= 0 && Bomba)
         {
-            StartCoroutine("Confused");
+            if (!wrecked)
+                StartCoroutine("Confused");
+            wrecked = true;
         }
         else if (Bomba)
             seeker.target = new Vector2(8, Bomba.transform.position.y);

@@ -61,9 +61,9 @@ public class BombaChain : MonoBehaviour
                     // repeated boosts.
                     if (bombaRigidBody.velocity.y < 1.5f)
                     {
-                        // Horizontal swipe length is tripled. Vertical speed becomes 5 when its
-                        // truncated magnitude reaches 5.
-                        bombaRigidBody.velocity = new Vector2(((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).x * 3f, Mathf.Abs((int)((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).y) >= 5.0f ? 5.0f : ((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).y);
+                        // Horizontal swipe length is tripled. Vertical speed becomes 5 up or down when
+                        // its truncated magnitude reaches 5.
+                        bombaRigidBody.velocity = new Vector2(((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).x * 3f, Mathf.Abs((int)((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).y) >= 5.0f ? Mathf.Sign((endPosition - startPosition).y) * 5.0f : ((endPosition - startPosition).normalized * (endPosition - startPosition).magnitude).y);
                     }
 
                     foreach (RaycastHit2D r in ray)
@@ -81,6 +81,8 @@ public class BombaChain : MonoBehaviour
                             transform.parent.gameObject.GetComponent<MoveBigObs>().Speed = 6.0f;
                             chainOk = false;
                             StartGame();
+                            // One cut starts the run, however many links the swipe crosses.
+                            break;
 
                         }
                     }

@@ -24,9 +24,10 @@ public class Ewais : MonoBehaviour
         {
             print("st");
             // The modulo is exact, so a frame where the meter skips past a multiple of 10 skips
-            // that step, and several frames on the same meter each apply it.
-            if ((Game.METER - startMeter) % 10 == 0)
+            // that step; the frames that follow on the same meter do not apply it again.
+            if ((Game.METER - startMeter) % 10 == 0 && Game.METER != toughMeter)
             {
+                toughMeter = Game.METER;
                 if (ReloadTime > .7)
                 {
                     ReloadTime -= .01f;
@@ -41,6 +42,8 @@ public class Ewais : MonoBehaviour
 
     // Use this for initialization
     float startMeter;
+    float toughMeter;
+    bool wrecked;
     void Start()
     {
         // Static flag shared by all bullets; it reads false while this submarine is the latest one
@@ -100,9 +103,10 @@ public class Ewais : MonoBehaviour
         {
            
 
-            // Runs every frame while health is zero or below, so the coroutine can be started more
-            // than once before the object is destroyed.
-            StartCoroutine("Confused");
+            // Health stays zero or below, so the wreck starts only on the first such frame.
+            if (!wrecked)
+                StartCoroutine("Confused");
+            wrecked = true;
 
 
         }

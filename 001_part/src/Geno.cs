@@ -12,6 +12,7 @@ public class Geno : MonoBehaviour
 {
 
     private float h;
+    bool wrecked;
     private Seeker seeker;
     public GameObject bullit; // Expose to Unity Inspector
     public GameObject Bomba;
@@ -82,9 +83,10 @@ public class Geno : MonoBehaviour
         }
         if (h <= 0 )
         {
-            // Runs every frame while health is zero or below, so the coroutine can start again
-            // before the object is destroyed.
-            StartCoroutine("Confused");
+            // Health stays zero or below, so the wreck starts only on the first such frame.
+            if (!wrecked)
+                StartCoroutine("Confused");
+            wrecked = true;
 
 
         }

@@ -10,6 +10,7 @@ public class LookTwords : MonoBehaviour {
     Geno geno;
     Submarine SUB ;
     float startMeter;
+    float toughMeter;
     Transform myTransform;
     int Amp = 20;
     float Freq = 2;
@@ -28,11 +29,11 @@ public class LookTwords : MonoBehaviour {
 	
     void GetTough()
     {
-        // After 200 meters the swing speeds by 0.1 on each exact multiple of 10 meters, up to
+        // After 200 meters the swing speeds by 0.1 once on each exact multiple of 10 meters, up to
         // about 5.
-        if (Game.METER - startMeter >= 200 && (Game.METER - startMeter) % 10 == 0 && Freq<5)
+        if (Game.METER - startMeter >= 200 && (Game.METER - startMeter) % 10 == 0 && Freq<5 && Game.METER != toughMeter)
         {
-            
+                    toughMeter = Game.METER;
                     Freq += .1f;
         }
     }

@@ -18,11 +18,10 @@ public class MissionManager : MonoBehaviour
     void Awake()
     {
         instance = this;
-        // First run sets the mission round to 0, so every mission with a stored order below that
-        // stays locked until a round completes.
+        // First run sets the mission round to 1, so the missions of round 0 can be picked.
         if (!PlayerPrefs.HasKey("isFirstTime") || PlayerPrefs.GetInt("isFirstTime") == 0)
         {
-            PlayerPrefs.SetInt("Order", 0);
+            PlayerPrefs.SetInt("Order", 1);
             PlayerPrefs.SetInt("isFirstTime", 1);
             PlayerPrefs.Save();
         }
@@ -109,7 +108,7 @@ public class MissionManager : MonoBehaviour
     }
     private Mission LoadMission(int i)
     {
-        Mission result = new Mission();
+        Mission result = gameObject.AddComponent<Mission>();
         // PlayerPrefs keys are 1-based mission number plus field name, such as "3Order" for index
         // 2.
         result.Order = PlayerPrefs.GetInt((i + 1) + "Order");

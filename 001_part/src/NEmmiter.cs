@@ -243,12 +243,12 @@ public class NEmmiter : MonoBehaviour
     }
 
     /// <summary>
-    /// Range(1, 10) gives 1 to 9, so 7 in 9 give 10 slices and 2 in 9 give 20; 30 is never
-    /// returned.
+    /// Range(1, 11) gives 1 to 10, so 7 in 10 give 10 slices, 2 in 10 give 20 and 1 in 10 gives
+    /// 30.
     /// </summary>
     private int Easy()
     {
-        int value = UnityEngine.Random.Range(1, 10);
+        int value = UnityEngine.Random.Range(1, 11);
         slicesCounter = 0;
         if (value <= 7) return 10;
         else if (value <= 9) return 20;
@@ -256,11 +256,11 @@ public class NEmmiter : MonoBehaviour
 
     }
     /// <summary>
-    /// Most patterns are 20 slices and the rest 10; 30 is never returned.
+    /// Most patterns are 20 slices, fewer 10 and the fewest 30.
     /// </summary>
     private int Medium()
     {
-        int value = UnityEngine.Random.Range(1, 10);
+        int value = UnityEngine.Random.Range(1, 11);
         slicesCounter = 0;
         if (value <= 7) return 20;
         else if (value <= 9) return 10;
@@ -268,11 +268,11 @@ public class NEmmiter : MonoBehaviour
 
     }
     /// <summary>
-    /// Most patterns are 30 slices and the rest 20; 10 is never returned.
+    /// Most patterns are 30 slices, fewer 20 and the fewest 10.
     /// </summary>
     private int Hard()
     {
-        int value = UnityEngine.Random.Range(1, 10);
+        int value = UnityEngine.Random.Range(1, 11);
         slicesCounter = 0;
         if (value <= 7) return 30;
         else if (value <= 9) return 20;

@@ -66,7 +66,9 @@ public class SyribexEmmiter : MonoBehaviour {
                 else
                     slicesCount = Hard();
 
-                time = Time.time + timeMax;
+                // After the third group obstacles stay parked until the submarine is done.
+                if (PatternsCount != 0)
+                    time = Time.time + timeMax;
             } else {
                 time = Time.time + timeMin;
             }
@@ -94,9 +96,9 @@ public class SyribexEmmiter : MonoBehaviour {
 
     int Easy()
     {
-        // Random.Range with ints excludes the max, so rand is 1..9. Values 1..7 give 3 slices and
-        // 8..9 give 4.
-        int rand = Random.Range(1, 10);
+        // Random.Range with ints excludes the max, so rand is 1..10. Values 1..7 give 3 slices,
+        // 8..9 give 4 and 10 gives 5.
+        int rand = Random.Range(1, 11);
         slicesCounter = 0;
         if (rand <= 7)
             return 3;
@@ -107,7 +109,7 @@ public class SyribexEmmiter : MonoBehaviour {
     }
     int Medium()
     {
-        int rand = Random.Range(1, 10);
+        int rand = Random.Range(1, 11);
         slicesCounter = 0;
         if (rand <= 7)
             return 4;
@@ -118,7 +120,7 @@ public class SyribexEmmiter : MonoBehaviour {
     }
     int Hard()
     {
-        int rand = Random.Range(1, 10);
+        int rand = Random.Range(1, 11);
         slicesCounter = 0;
         if (rand <= 7)
             return 5;
